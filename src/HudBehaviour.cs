@@ -26,12 +26,10 @@ public class HudBehaviour : MonoBehaviour {
         if (_shouldCount)
         {
             _time += Time.deltaTime;
-            // Counts hundredths of a second but drops the remainder, so at 60 fps each frame adds
-            // only one hundredth and the clock runs slow.
-            if (_time >= .01)
+            while (_time >= .01)
             {
                 _miliseconds += 1;
-                _time = 0;
+                _time -= .01f;
             }
             if (_miliseconds >= 100)
             {
