@@ -76,9 +76,7 @@ public class sc_AlternativePlayer : MonoBehaviour
 
             if (_jumpAir) // check if the jump air flag is true and moves it in Vertical direction upwards only as long as it have to travel the jump height
             {
-                // MovePosition takes a world position; here it is given the step vector itself,
-                // not position plus step.
-                _rigidBody.MovePosition(forwardMove + new Vector3(0, this.JumpHeight, 0) * Time.deltaTime); //Jumping
+                _rigidBody.MovePosition(transform.position + forwardMove + new Vector3(0, this.JumpHeight, 0) * Time.deltaTime); //Jumping
 
                 // Keeps a jump going for 20 frames (1 / 0.05) before landing can end it.
                 if (_resetDelay > 0.0f)
@@ -94,7 +92,7 @@ public class sc_AlternativePlayer : MonoBehaviour
             {
                 // Rearms the delay for the next jump.
                 _resetDelay = 1f;
-                _rigidBody.MovePosition(forwardMove); //Moves forward
+                _rigidBody.MovePosition(transform.position + forwardMove); //Moves forward
             }
 
 
