@@ -16,7 +16,7 @@ static class Program
         return box;
     }
 
-    static void Hud() => new GameObject("HUD").AddComponent<TextMesh>().gameObject.AddComponent<HudBehaviour>();
+    static GameObject Hud() => new GameObject("HUD").AddComponent<TextMesh>().gameObject.AddComponent<HudBehaviour>().gameObject;
 
     static void Splash()
     {
@@ -35,11 +35,11 @@ static class Program
         player.AddComponent<GyroCam>().GyroButtonGO = new GameObject("GyroButton");
         Box("Floor", 0, 0, -150, new Vector3(40, 1, 320)).AddComponent<PlatformBehaviour>().IsFriendly = true;
         Box("Hazard", 0, 1, 10, new Vector3(10, 1, 1)).AddComponent<PlatformBehaviour>();
-        Hud();
+        var hud = Hud();
         for (int i = 1; i <= 3; i++)
         {
             var pickup = Box("Pickup", 0, 1, -8 * i, new Vector3(1, 1, 1), true);
-            pickup.AddComponent<PickupBehaviour>().GameInfo = Engine.objects.First(o => o.name == "HUD");
+            pickup.AddComponent<PickupBehaviour>().GameInfo = hud;
             pickup.AddComponent<RotateAroundAxis>()._Speed = 90;
         }
         Box("Portal", 0, 1, -160, new Vector3(40, 4, 1), true).AddComponent<PortalBehaviour>().LevelNumber = 2;

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the frame loop, scenes, device, input and drawing, with the members
-// the host (the example and the tests) uses to run frames, give input and read what was drawn.
+// Stand-in for the Unity engine: the frame loop, coroutines and scene loads, with the members the host
+// (the example and the tests) uses to run frames, give the scenes and read what is there and drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
