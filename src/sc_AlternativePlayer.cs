@@ -113,15 +113,17 @@ public class sc_AlternativePlayer : MonoBehaviour
 
     public void Reset()
     {
-        // Reloads the active scene by name, restarting the level.
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        // Reloads the active scene by name, restarting the level. The editor also calls Reset when
+        // the component is added; scenes load only in play mode.
+        if (Application.isPlaying)
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public float GetSpeed()
     {
-        var v = this.transform.forward;
-        // Sums the forward vector's components; this is not its length.
-        var speed = v.x + v.y + v.z;
+        var v = this.transform.forward * _accumulatedSpeed * MovementSpeed * _mobileMultiplier;
+        // Length of the forward step of the next frame.
+        var speed = v.magnitude;
         return speed;
     }
 

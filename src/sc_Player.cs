@@ -116,14 +116,16 @@ public class sc_Player : MonoBehaviour {
 
     public void Reset()
     {
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        // The editor also calls Reset when the component is added; scenes load only in play mode.
+        if (Application.isPlaying)
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public float GetSpeed()
     {
-        var v = this.transform.forward;
-        // Sum of the forward components, not a magnitude.
-        var speed = v.x + v.y + v.z;
+        var v = this.transform.forward * _accumulatedSpeed * MovementSpeed * _mobileMultiplier;
+        // Length of the forward step of the next frame.
+        var speed = v.magnitude;
         return speed;
     }
 

@@ -87,6 +87,9 @@ public class RunnerTests : EngineTest
         Play(("Level1", () => Runner()));
         var runner = Camera.main.GetComponent<sc_Player>();
         AssertRunsAndJumps(runner.transform);
+        float speed = runner.GetSpeed(), z = runner.transform.position.z;
+        Run(1);
+        Assert.Equal(speed, runner.transform.position.z - z, 3);
         runner.Reset();
         Run(1);
         Assert.DoesNotContain(runner.gameObject, Engine.objects);

@@ -41,6 +41,7 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isMobilePlatform;
+        public static bool isPlaying => true; // the host only ever plays
     }
 
     public static class Screen
