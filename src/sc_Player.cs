@@ -49,7 +49,7 @@ public class sc_Player : MonoBehaviour {
             forwardMove *= _mobileMultiplier;
             
             // A zero move still lets SimpleMove apply gravity each frame.
-            _charCtrl.SimpleMove(new Vector3(0f, 0f, 0f) * Time.deltaTime);
+            _charCtrl.SimpleMove(Vector3.zero);
 
             RaycastHit hit = new RaycastHit();
 
