@@ -98,7 +98,7 @@ public class sc_AlternativePlayer : MonoBehaviour
 
             // Speed rises by 0.01 each grounded frame and falls by 0.005 each airborne frame,
             // counted per frame, not per second.
-            this._accumulatedSpeed = _IsGrounded ? this._accumulatedSpeed += _speedMultiplier : this._accumulatedSpeed -= 0.005f;
+            this._accumulatedSpeed += _IsGrounded ? _speedMultiplier : -0.005f;
         }
         else
         {

@@ -102,7 +102,7 @@ public class sc_Player : MonoBehaviour {
 
             // Grounded frames add 0.01 to the speed factor and airborne frames take 0.005, so long
             // jumps slow the player.
-            this._accumulatedSpeed = _IsGrounded ? this._accumulatedSpeed += _speedMultiplier : this._accumulatedSpeed -= 0.005f;
+            this._accumulatedSpeed += _IsGrounded ? _speedMultiplier : -0.005f;
         }
         else
         {
