@@ -123,8 +123,7 @@ public class sc_AlternativePlayer : MonoBehaviour
     {
         var v = this.transform.forward * _accumulatedSpeed * MovementSpeed * _mobileMultiplier;
         // Length of the forward step of the next frame.
-        var speed = v.magnitude;
-        return speed;
+        return v.magnitude;
     }
 
 }
