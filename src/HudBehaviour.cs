@@ -11,7 +11,7 @@ public class HudBehaviour : MonoBehaviour {
     float _time;
     int _minutes;
     int _seconds;
-    int _miliseconds;
+    int _hundredths;
     int _points;
 
     // Use this for initialization
@@ -28,13 +28,13 @@ public class HudBehaviour : MonoBehaviour {
             _time += Time.deltaTime;
             while (_time >= .01)
             {
-                _miliseconds += 1;
+                _hundredths += 1;
                 _time -= .01f;
             }
-            if (_miliseconds >= 100)
+            if (_hundredths >= 100)
             {
                 _seconds += 1;
-                _miliseconds = 0;
+                _hundredths = 0;
             }
             if (_seconds >= 60)
             {
@@ -61,14 +61,14 @@ public class HudBehaviour : MonoBehaviour {
         return _minutes < 10 ? "0" + _minutes : "" + _minutes;
     }
 
-    string GetMiliseconds()
+    string GetHundredths()
     {
-        return _miliseconds < 10 ? "0" + _miliseconds : "" + _miliseconds;
+        return _hundredths < 10 ? "0" + _hundredths : "" + _hundredths;
     }
 
     string GetInfo()
     {
-        var time = "Time: " + this.GetMinutes() + ":" + this.GetSeconds() + ":" + this.GetMiliseconds();
+        var time = "Time: " + this.GetMinutes() + ":" + this.GetSeconds() + ":" + this.GetHundredths();
         var points = "Points: " + _points;
         return this.DisplayPoints ? time + "\n" + points : time;
     }
